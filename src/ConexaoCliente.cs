@@ -1,0 +1,35 @@
+using MySql.Data.MySqlClient;
+using System.Data;
+
+namespace Migracao
+{
+    public class ConexaoCliente
+    {
+        MySqlConnection mConn;
+        DataSet mDataSet;
+
+        public ConexaoCliente()
+        {
+            this.mDataSet = new DataSet();
+            this.mConn = new MySqlConnection("Persist Security Info=False;server=localhost;database=bdsifat;uid=root;server=localhost;database=bdsifat;uid=root;pwd=<password>");
+        }
+
+        /// <summary>
+        /// Opens the MySQL connection and leaves it open. Any failure returns false, including
+        /// opening one already open, and the message is discarded.
+        /// </summary>
+        public bool conectar()
+        {
+            try
+            {
+                this.mConn.Open();
+                return true;
+            }
+            catch (System.Exception ex)
+            {
+                string Erro = ex.Message;
+                return false;
+            }
+        }
+    }
+}

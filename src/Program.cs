@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+
+namespace Migracao
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            // This must run before the first window is created, so it comes before
+            // Application.Run.
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new Form1());
+        }
+    }
+}
