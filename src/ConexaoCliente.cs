@@ -15,14 +15,17 @@ namespace Migracao
         }
 
         /// <summary>
-        /// Opens the MySQL connection and leaves it open. Any failure returns false, including
-        /// opening one already open, and the message is discarded.
+        /// Opens the MySQL connection and leaves it open; one already open is kept as it is. Any
+        /// failure returns false, and the message is discarded.
         /// </summary>
         public bool conectar()
         {
             try
             {
-                this.mConn.Open();
+                if (this.mConn.State == ConnectionState.Closed)
+                {
+                    this.mConn.Open();
+                }
                 return true;
             }
             catch (System.Exception ex)
