@@ -25,7 +25,7 @@ if [ ! -d "$data/mysql" ]; then
   fresh=1
 fi
 mariadbd "${mysql[@]}" --user=root --bind-address=127.0.0.1 --port=3306 --pid-file="$data/mysql.pid" >>"$data/mysql.log" 2>&1 & pids+=($!)
-for _ in $(seq 60); do [ -S "$data/mysql.sock" ] && break; sleep 0.5; done
+for _ in $(seq 60); do mariadb-admin --no-defaults --socket="$data/mysql.sock" ping >/dev/null 2>&1 && break; sleep 0.5; done
 if [ -n "$fresh" ]; then
   mariadb --no-defaults --socket="$data/mysql.sock" -u root \
     -e "alter user root@localhost identified by '$password'; create database bdsifat;"
