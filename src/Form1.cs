@@ -81,15 +81,15 @@ namespace Migracao
                 return;
             }
 
-            string strConn = "select * from [Table1$]";
+            string query = "select * from [Table1$]";
             // HDR=Yes takes the first sheet row as column names, so data starts at the second row.
             // The ACE OLE DB provider must be installed.
-            string conn = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source= "+path+"; Extended Properties=\"Excel 12.0;HDR=Yes;IMEX=0\"";
+            string strConn = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source= "+path+"; Extended Properties=\"Excel 12.0;HDR=Yes;IMEX=0\"";
             DataTable dt = new DataTable();
 
-            using (OleDbConnection conexao = new OleDbConnection(conn))
+            using (OleDbConnection conexao = new OleDbConnection(strConn))
             {
-                using (OleDbDataAdapter adapter = new OleDbDataAdapter(strConn, conexao))
+                using (OleDbDataAdapter adapter = new OleDbDataAdapter(query, conexao))
                 {
                     adapter.Fill(dt);
                     dgvDados.DataSource = dt;
