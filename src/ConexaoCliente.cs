@@ -28,9 +28,8 @@ namespace Migracao
                 }
                 return true;
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
-                string Erro = ex.Message;
                 return false;
             }
         }
